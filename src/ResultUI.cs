@@ -37,6 +37,7 @@ public class ResultUI : MonoBehaviour, IUIManager
         tips.text = Tips.GetTips();
         externObj.SetActive(false);
         isHaveShow = false;
+        UpdateExternState();
     }
 
     public void Hide()
