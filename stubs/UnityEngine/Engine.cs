@@ -57,12 +57,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Ints kept in a file, one "key=value" a line, written on every change, so they survive a
-    /// restart.
+    /// Ints kept in the file the host opens (Host.Reset), one "key=value" a line, written on every
+    /// change, so they survive a restart.
     /// </summary>
     public static class PlayerPrefs
     {
-        static string file = "playerprefs.txt";
+        static string file;
         static Dictionary<string, int> values;
 
         internal static void Open(string path)

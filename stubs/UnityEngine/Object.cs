@@ -127,8 +127,7 @@ namespace UnityEngine
             GameObject gameObject = obj as GameObject;
             if (gameObject)
             {
-                gameObject.transform.Reparent(null);
-                Host.roots.Remove(gameObject.transform);
+                gameObject.transform.Siblings().Remove(gameObject.transform);
                 MarkDestroyed(gameObject);
             }
             else
@@ -283,7 +282,7 @@ namespace UnityEngine
             this.Siblings().Add(this);
         }
 
-        List<Transform> Siblings()
+        internal List<Transform> Siblings()
         {
             return this.parent == null ? Host.roots : this.parent.children;
         }
