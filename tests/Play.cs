@@ -16,9 +16,17 @@ public sealed class Play
     readonly StringWriter log = new StringWriter();
     readonly Commands commands;
 
+    /// <summary>
+    /// With no file given, starts on fresh progress: the test folder's PlayerPrefs file emptied.
+    /// </summary>
     public Play(string prefsFile = null)
     {
-        this.PrefsFile = prefsFile ?? Path.GetTempFileName();
+        if (prefsFile == null)
+        {
+            prefsFile = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
+            File.Delete(prefsFile);
+        }
+        this.PrefsFile = prefsFile;
         Console.SetOut(this.log);
         this.commands = new Commands(this.PrefsFile);
     }
