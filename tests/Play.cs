@@ -78,8 +78,9 @@ public sealed class Play
     /// </summary>
     public static List<BgGridCell> Route()
     {
-        List<BgGridCell> path = Board().Where(cell => Step(cell) > 0).OrderBy(Step).ToList();
-        path.Add(Board().Single(cell => cell.Type == CellType.Type_end));
+        List<BgGridCell> board = Board();
+        List<BgGridCell> path = board.Where(cell => Step(cell) > 0).OrderBy(Step).ToList();
+        path.Add(board.Single(cell => cell.Type == CellType.Type_end));
         return path;
     }
 
