@@ -11,8 +11,8 @@ using UnityEngine.SceneManagement;
 public class AdsCellInfo
 {
     /// <summary>
-    /// Invoked by Play right after the show request is handed to the SDK, not on close or reward
-    /// verification, so reward handlers run while the ad is still on screen.
+    /// For a reward slot, invoked once the SDK verifies the reward of a watched video; for the other
+    /// types, by Play right after the show request is handed to the SDK.
     /// </summary>
     public MyDelegate myPlayFinishEvent;
 
@@ -192,6 +192,8 @@ public class AdsCellInfo
             string verifyInfo = "verify:" + rewardVerify + " amount:" + rewardAmount + " name:" + rewardName;
             Debug.Log(verifyInfo);
             AdsManager.Instance.information.text = verifyInfo;
+            if (rewardVerify && adsCellInfo.myPlayFinishEvent != null)
+                adsCellInfo.myPlayFinishEvent(adsCellInfo);
         }
     }
     
@@ -236,9 +238,7 @@ public class AdsCellInfo
         // Must be cleared before Ready below, otherwise LoadExpressRewardAd sees a held ad and
         // skips the preload for the next show.
         rewardAd = null;
-        // Runs synchronously in the same call as the show request.
-        if (this.myPlayFinishEvent != null)
-            this.myPlayFinishEvent(this);
+        // The reward is granted by OnRewardVerify, not here.
         // Starts preloading the next ad straight away, so the slot is usually ready for the
         // following Play.
         Ready();
@@ -450,8 +450,8 @@ public class AdsCellInfo
         // The SDK needs the Android activity and the native handle rather than the managed
         // ExpressAd object.
         NativeAdManager.Instance().ShowExpressInterstitialAd(GetActivity(), mExpressInterstitialAd.handle, mExpressAdInteractionListener); //AndroidJavaObject类型的activity
-        // The handle was passed to the show call and is not destroyed here. Only the managed
-        // reference is dropped, so a new one can be loaded.
+        // The handle was passed to the show call and is destroyed when the ad closes. Only the
+        // managed reference is dropped here, so a new one can be loaded.
         mExpressInterstitialAd = null;
         if (this.myPlayFinishEvent != null)
             this.myPlayFinishEvent(this);
@@ -570,6 +570,7 @@ public class AdsCellInfo
         public void OnAdClose(ExpressAd ad)
         {
             Debug.Log("express OnAdClose,type:" + type);
+            NativeAdManager.Instance().DestoryExpressAd(ad.handle);
         }
 
     }
@@ -712,7 +713,7 @@ public class AdsManager : MonoBehaviour
 
     public void RewardEvent2(AdsCellInfo cellInfo)
     {
-        // Unlocks the background as soon as the reward video has been requested to show.
+        // Unlocks the background once the reward video has been watched and verified.
         Game.Instance.BgHandelUI.UnLockBgIcon();
         
         Debug.Log("观看完毕解锁背景视频");
@@ -720,7 +721,7 @@ public class AdsManager : MonoBehaviour
 
     public void RewardEvent3(AdsCellInfo cellInfo)
     {
-        // Reveals the answer through the game once the third reward slot has shown its ad.
+        // Reveals the answer through the game once the third reward slot's video is verified.
         Game.Instance.FinishRewardShow();
         
         Debug.Log("获取答案景视频");

@@ -110,11 +110,9 @@ public static class Tips
     public static string GetTips()
     {
         
-        // Reseeds from the current second, so two calls within the same second return the same
-        // tip; with only 60 seeds, at most 60 different tips can ever appear.
-        UnityEngine.Random.InitState(System.DateTime.Now.Second);
+        // Drawn from a generator of its own, so the game's seeded Random is left as it was.
         // The upper bound is exclusive, so the index runs from 0 to size - 1.
-        int tipsId = UnityEngine.Random.Range(0, size);
+        int tipsId = new System.Random().Next(0, size);
         Debug.Log("GetTips = " + tipsId);
         return tipsArr[tipsId];
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using ByteDance.Union;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -116,6 +117,9 @@ public class JobTests
     public void TheHintShowsTheStepsAfterTheRewardVideo()
     {
         this.play.Level(7);
+        Assert.Single(Play.Route());
+        RewardVideoAd.CloseNextEarly = true;
+        this.play.Run("click rewardBtn");
         Assert.Single(Play.Route());
         this.play.Run("click rewardBtn");
         Assert.Contains("verify:True amount:3 name:金币", this.play.Logged());

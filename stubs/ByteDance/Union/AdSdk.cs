@@ -119,6 +119,12 @@ namespace ByteDance.Union
     /// </summary>
     public sealed class RewardVideoAd
     {
+        /// <summary>
+        /// Set by a test's own call: the next video shown is closed by the player before its end,
+        /// so it reports only show and close.
+        /// </summary>
+        public static bool CloseNextEarly;
+
         readonly AdSlot slot;
         IRewardAdInteractionListener listener;
 
@@ -142,6 +148,12 @@ namespace ByteDance.Union
         public void ShowRewardVideoAd()
         {
             this.listener.OnAdShow();
+            if (CloseNextEarly)
+            {
+                CloseNextEarly = false;
+                this.listener.OnAdClose();
+                return;
+            }
             this.listener.OnVideoComplete();
             this.listener.OnRewardVerify(true, this.slot.RewardAmount, this.slot.RewardName);
             this.listener.OnAdClose();
