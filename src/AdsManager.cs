@@ -744,7 +744,7 @@ public class AdsManager : MonoBehaviour
     /// temp picks the reward slot: 0 is the first, 1 unlocks a background, 2 reveals the answer.
     /// Any other value, and the interstitial type, do nothing.
     /// </summary>
-    public void PalyAds(AdsType type, int temp=0)
+    public void PlayAds(AdsType type, int temp=0)
     {
         if(type == AdsType.AdsType_csj_Intersititial)
         {

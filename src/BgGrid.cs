@@ -48,7 +48,7 @@ public class BgGrid : MonoBehaviour
 
     public void Init()
     {
-        GeneralGridInfo(1);
+        GenerateGridInfo(1);
     }
 
     void UpdateSignSize(float size)
@@ -96,7 +96,7 @@ public class BgGrid : MonoBehaviour
         }
     }
 
-    void GeneralGridInfo(int passId)
+    void GenerateGridInfo(int passId)
     {
 
         // Screen sizes are in pixels, so the fixed UI heights are scaled to match the canvas.
@@ -153,7 +153,7 @@ public class BgGrid : MonoBehaviour
 
         curGridLocalStartPos = new Vector2(startX, startY);
 
-        // Screen-space top-left corner (origin bottom-left, y up), used by HandelTouch for hit
+        // Screen-space top-left corner (origin bottom-left, y up), used by HandleTouch for hit
         // testing.
         curGridScreenStartPos = new Vector2(w * 0.5f + startX, h * 0.5f + startY);
 
@@ -208,7 +208,7 @@ public class BgGrid : MonoBehaviour
         BgGridCell cell = Instantiate(cellPrefab, transform);
         cell.Row = row;
         cell.Col = col;
-        cell.SetContenSize(gridSize, gridSize);
+        cell.SetContentSize(gridSize, gridSize);
         cell.IsSelected = false;
         // -1 hides the step label (UpdateStep hides values of 0 or less).
         cell.UpdateStep(-1);
@@ -246,7 +246,7 @@ public class BgGrid : MonoBehaviour
 
 
     /// <summary>
-    /// Clears path data and destroys all cells; GeneralGridInfo must run next to rebuild the array
+    /// Clears path data and destroys all cells; GenerateGridInfo must run next to rebuild the array
     /// before any cell is read.
     /// </summary>
     public void Reseat()
@@ -297,7 +297,7 @@ public class BgGrid : MonoBehaviour
         // Order matters: the old board is destroyed, sizes for this level are computed, then the
         // new path is placed on the new cells.
         this.Reseat();
-        this.GeneralGridInfo(passId);
+        this.GenerateGridInfo(passId);
         this.RandomPassInfo(passId, isShowStep);
 
     }
@@ -540,7 +540,7 @@ public class BgGrid : MonoBehaviour
                 if (touch.phase == TouchPhase.Ended)
                 {
                     touchPos = touch.position;
-                    this.HandelTouch(touchPos);
+                    this.HandleTouch(touchPos);
                 }
 
             }
@@ -654,7 +654,7 @@ public class BgGrid : MonoBehaviour
 
     }
 
-    void HandelTouch(Vector2 touchPos)
+    void HandleTouch(Vector2 touchPos)
     {
         int screenWidth = Screen.width;
         int screenHeight = Screen.height;
@@ -714,7 +714,7 @@ public class BgGrid : MonoBehaviour
             for (int colIndex = 0; colIndex < col; colIndex++)
             {
                 BgGridCell cell = this.bgGridCellArr[rowIndex, colIndex];
-                if (!cell.IsFihish())
+                if (!cell.IsFinish())
                 {
                     return false;
                 }

@@ -25,20 +25,20 @@ public class BgGridCell : MonoBehaviour
         {
 
             this._type = value;
-            this.UdpateType(this._type);
+            this.UpdateType(this._type);
         }
     }
     /// <summary>
     /// Colour depends on both type and selection, so both setters call this.
     /// </summary>
-    void UdpateType(CellType type)
+    void UpdateType(CellType type)
     {
         var tmp = this.GetComponent<Image>();
-        tmp.color = GlobaleData.GetColorBuyCellType(type, this.IsSelected);
+        tmp.color = GlobaleData.GetColorByCellType(type, this.IsSelected);
 
     }
 
-    public void SetContenSize(float w, float h)
+    public void SetContentSize(float w, float h)
     {
         Vector2 size = new Vector2(w, h);
         gameObject.GetComponent<RectTransform>().sizeDelta = size;
@@ -80,7 +80,7 @@ public class BgGridCell : MonoBehaviour
         set
         {
             this._isSelected = value;
-            this.UdpateType(this.Type);
+            this.UpdateType(this.Type);
         }
     }
 
@@ -130,7 +130,7 @@ public class BgGridCell : MonoBehaviour
     /// <summary>
     /// Only an unselected path cell is unfinished.
     /// </summary>
-    public bool IsFihish()
+    public bool IsFinish()
     {
 
         if (this.Type == CellType.Type_canUse && !this.IsSelected)

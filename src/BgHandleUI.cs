@@ -104,7 +104,7 @@ public class BgHandleUI : MonoBehaviour, IUIManager
             // Saved before the ad so UnLockBgIcon knows which icon to unlock.
             curClickIconId = cell.iconId;
             //未解锁
-            AdsManager.Instance.PalyAds(AdsType.AdsType_csj_RewardVideo, 1);
+            AdsManager.Instance.PlayAds(AdsType.AdsType_csj_RewardVideo, 1);
         }
         else
         {

@@ -70,7 +70,7 @@ public class Game : MonoBehaviour
 
     public void RewardEvent()
     {
-        AdsManager.Instance.PalyAds(AdsType.AdsType_csj_RewardVideo, 2);
+        AdsManager.Instance.PlayAds(AdsType.AdsType_csj_RewardVideo, 2);
     }
 
     // 看完广告回调

@@ -52,7 +52,7 @@ public enum SoundType
 }
 
 /// <summary>
-/// AdsManager.PalyAds picks the slot by this type.
+/// AdsManager.PlayAds picks the slot by this type.
 /// </summary>
 public enum AdsType
 {

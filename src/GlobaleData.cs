@@ -42,32 +42,32 @@ public static class GlobaleData
     /// Maps a cell state to its grid colour; only Type_canUse depends on isSel, and any other type
     /// falls back to the Type_null colour.
     /// </summary>
-    public static Color GetColorBuyCellType(CellType type, bool isSel)
+    public static Color GetColorByCellType(CellType type, bool isSel)
     {
         if (type == CellType.Type_start)
         {
-            return GetColorbyType(ColorType.Type_start);
+            return GetColorByType(ColorType.Type_start);
         }
         else if (type == CellType.Type_end)
         {
-            return GetColorbyType(ColorType.Type_end);
+            return GetColorByType(ColorType.Type_end);
         }
         else if(type == CellType.Type_null)
         {
-            return GetColorbyType(ColorType.Type_null);
+            return GetColorByType(ColorType.Type_null);
         }
         else if (type == CellType.Type_canUse)
         {
             if(isSel)
             {
-                return GetColorbyType(ColorType.Type_canUseSel);
+                return GetColorByType(ColorType.Type_canUseSel);
             }
-            return GetColorbyType(ColorType.Type_canUseNotSel);
+            return GetColorByType(ColorType.Type_canUseNotSel);
         }
-        return GetColorbyType(ColorType.Type_null);
+        return GetColorByType(ColorType.Type_null);
     }
 
-    public static Color GetColorbyType(ColorType type)
+    public static Color GetColorByType(ColorType type)
     {
         // Alpha 230 out of 255 is about 0.9 after the divide, so every cell colour is slightly
         // see-through.
@@ -100,7 +100,7 @@ public static class GlobaleData
     /// The index selects a row in the table below, so it must be from 0 to 13 or the array access
     /// throws.
     /// </summary>
-    public static Color GetColorBuyCellType(int type)
+    public static Color GetColorByCellType(int type)
     {
         Color[] colorArr = 
         {

@@ -9,7 +9,7 @@ public class MusicManager : MonoBehaviour {
     /// </summary>
     private AudioSource cellSource;
     private AudioSource btnSource;
-    private AudioSource bgmSourcel;
+    private AudioSource bgmSource;
 
     private bool isPlaySound = true;
     /// <summary>
@@ -25,7 +25,7 @@ public class MusicManager : MonoBehaviour {
             {
                 cellSource.Stop();
                 btnSource.Stop();
-                bgmSourcel.Stop();
+                bgmSource.Stop();
             }
             else
             {
@@ -43,10 +43,10 @@ public class MusicManager : MonoBehaviour {
         Instance = this;
         cellSource = gameObject.AddComponent<AudioSource>();
         btnSource = gameObject.AddComponent<AudioSource>();
-        bgmSourcel = gameObject.AddComponent<AudioSource>();
+        bgmSource = gameObject.AddComponent<AudioSource>();
 
         // Only the background music source loops.
-        bgmSourcel.loop = true;
+        bgmSource.loop = true;
     }
 
 	// Use this for initialization
@@ -83,11 +83,11 @@ public class MusicManager : MonoBehaviour {
             case SoundType.SoundType_bgm:
                 // The isPlaying check stops the track from restarting from the beginning when this
                 // is called again.
-                if(!bgmSourcel.isPlaying)
+                if(!bgmSource.isPlaying)
                 {
                     AudioClip bgmClip = Resources.Load<AudioClip>("sound/bgm_1");
-                    bgmSourcel.clip = bgmClip;
-                    bgmSourcel.Play();
+                    bgmSource.clip = bgmClip;
+                    bgmSource.Play();
                 }
                 break;
         }

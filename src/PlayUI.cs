@@ -55,9 +55,9 @@ public class PlayUI : MonoBehaviour, IUIManager
             xiaoteishiText.gameObject.SetActive(false);
         }
         UpdateBgIcon();
-        startImg.color = GlobaleData.GetColorBuyCellType(CellType.Type_start, false);
-        endImg.color = GlobaleData.GetColorBuyCellType(CellType.Type_end, false);
-        UdpateSoundState();
+        startImg.color = GlobaleData.GetColorByCellType(CellType.Type_start, false);
+        endImg.color = GlobaleData.GetColorByCellType(CellType.Type_end, false);
+        UpdateSoundState();
     }
 
     /// <summary>
@@ -75,10 +75,10 @@ public class PlayUI : MonoBehaviour, IUIManager
         {
             GameData.SetSoundState(0);
         }
-        UdpateSoundState();
+        UpdateSoundState();
     }
 
-    private void UdpateSoundState()
+    private void UpdateSoundState()
     {
         // Only state 1 means on; every other value is treated as off.
         int state = GameData.GetSoundState();

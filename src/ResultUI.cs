@@ -25,8 +25,8 @@ public class ResultUI : MonoBehaviour, IUIManager
         transform.gameObject.SetActive(true);
         // The Next button appears only when the next level is already unlocked in saved progress.
         int maxPass = GameData.GetSavePassId(Game.Instance.GameMode);
-        int nexPassId = Game.Instance.PassId + 1;
-        if(nexPassId <= maxPass)
+        int nextPassId = Game.Instance.PassId + 1;
+        if(nextPassId <= maxPass)
         {
             nextBtn.gameObject.SetActive(true);
         }
@@ -83,7 +83,7 @@ public class ResultUI : MonoBehaviour, IUIManager
             if (passId >= 8 && (passId % 5) == 0)
             {
                 // 穿山甲
-                AdsManager.Instance.PalyAds(AdsType.AdsType_csj_fullScreenVideoAd, 0);
+                AdsManager.Instance.PlayAds(AdsType.AdsType_csj_fullScreenVideoAd, 0);
                 Game.Instance.GotoNextPlayUI();
             }
             else
@@ -97,7 +97,7 @@ public class ResultUI : MonoBehaviour, IUIManager
             if (passId >= 14 && (passId % 7) == 0)
             {
                 // 穿山甲
-                AdsManager.Instance.PalyAds(AdsType.AdsType_csj_fullScreenVideoAd, 0);
+                AdsManager.Instance.PlayAds(AdsType.AdsType_csj_fullScreenVideoAd, 0);
                 Game.Instance.GotoNextPlayUI();
             }
             else
@@ -118,7 +118,7 @@ public class ResultUI : MonoBehaviour, IUIManager
     /// </summary>
     public void OnAdsEvent()
     {
-        AdsManager.Instance.PalyAds(AdsType.AdsType_csj_RewardVideo, 0);
+        AdsManager.Instance.PlayAds(AdsType.AdsType_csj_RewardVideo, 0);
         externObj.SetActive(false);
         Debug.Log("自愿看广告");
     }

@@ -99,7 +99,7 @@ public class SelPassUI : MonoBehaviour, IUIManager
     /// </summary>
     private Vector3 GetPosByPassId(int passId)
     {
-        float heightSCreen = Screen.height;
+        float heightScreen = Screen.height;
         Vector3 pos = Vector3.zero;
         Vector2 cell_size = new Vector2(180, 180);
         int perNum = 3;
@@ -108,7 +108,7 @@ public class SelPassUI : MonoBehaviour, IUIManager
         int n = passId / perNum - 1;
         float posHeight = (int)(cell_size.y * (n + 0.5f)) + n * space;
 
-        posHeight -= heightSCreen * 0.5f;
+        posHeight -= heightScreen * 0.5f;
         posHeight = Mathf.Max(posHeight, 0);
         RectTransform rt = scrollRect.content.GetComponent<RectTransform>();
         Vector2 pos2 = rt.anchoredPosition;

@@ -150,7 +150,7 @@ public class JobTests
     public void SoundToggleIsSavedStopsOrPlaysTheMusicAndChangesTheButton()
     {
         this.play.Level(1);
-        FieldInfo bgm = typeof(MusicManager).GetField("bgmSourcel", BindingFlags.Instance | BindingFlags.NonPublic);
+        FieldInfo bgm = typeof(MusicManager).GetField("bgmSource", BindingFlags.Instance | BindingFlags.NonPublic);
         AudioSource music = (AudioSource)bgm.GetValue(MusicManager.Instance);
         Assert.True(music.isPlaying);
         this.play.Run("click soundbtn");

@@ -36,11 +36,11 @@ public class RulesTests
     [Fact]
     public void CellColoursFollowTypeAndOnlyPathCellsFollowSelection()
     {
-        Assert.Equal(new Color(0, 254, 0, 230) / 255, GlobaleData.GetColorBuyCellType(CellType.Type_start, true));
-        Assert.Equal(new Color(254, 0, 0, 230) / 255, GlobaleData.GetColorBuyCellType(CellType.Type_end, true));
-        Assert.Equal(new Color(254, 254, 254, 230) / 255, GlobaleData.GetColorBuyCellType(CellType.Type_null, true));
-        Assert.Equal(new Color(73, 91, 105, 230) / 255, GlobaleData.GetColorBuyCellType(CellType.Type_canUse, false));
-        Assert.Equal(new Color(105, 183, 198, 230) / 255, GlobaleData.GetColorBuyCellType(CellType.Type_canUse, true));
+        Assert.Equal(new Color(0, 254, 0, 230) / 255, GlobaleData.GetColorByCellType(CellType.Type_start, true));
+        Assert.Equal(new Color(254, 0, 0, 230) / 255, GlobaleData.GetColorByCellType(CellType.Type_end, true));
+        Assert.Equal(new Color(254, 254, 254, 230) / 255, GlobaleData.GetColorByCellType(CellType.Type_null, true));
+        Assert.Equal(new Color(73, 91, 105, 230) / 255, GlobaleData.GetColorByCellType(CellType.Type_canUse, false));
+        Assert.Equal(new Color(105, 183, 198, 230) / 255, GlobaleData.GetColorByCellType(CellType.Type_canUse, true));
     }
 
     [Fact]
