@@ -741,10 +741,10 @@ public class AdsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// temp picks the reward slot: 0 is the first, 1 unlocks a background, 2 reveals the answer.
+    /// slot picks the reward slot: 0 is the first, 1 unlocks a background, 2 reveals the answer.
     /// Any other value, and the interstitial type, do nothing.
     /// </summary>
-    public void PlayAds(AdsType type, int temp=0)
+    public void PlayAds(AdsType type, int slot=0)
     {
         if(type == AdsType.AdsType_csj_Intersititial)
         {
@@ -754,15 +754,15 @@ public class AdsManager : MonoBehaviour
         {
             csjfullScreenVideoAd.Play();
         }
-        else if(type == AdsType.AdsType_csj_RewardVideo && temp == 0)
+        else if(type == AdsType.AdsType_csj_RewardVideo && slot == 0)
         {
             csjRewardVideo.Play();
         }
-        else if (type == AdsType.AdsType_csj_RewardVideo && temp == 1)
+        else if (type == AdsType.AdsType_csj_RewardVideo && slot == 1)
         {
             csjRewardVideo2.Play();
         }
-        else if (type == AdsType.AdsType_csj_RewardVideo && temp == 2)
+        else if (type == AdsType.AdsType_csj_RewardVideo && slot == 2)
         {
             csjRewardVideo3.Play();
         }

@@ -54,10 +54,10 @@ public class BgGrid : MonoBehaviour
     void UpdateSignSize(float size)
     {
         // Markers are 90% of a cell so the cell's edge stays visible around them.
-        Vector2 pos = new Vector2(size, size) * 0.9f;
-        signImg.gameObject.GetComponent<RectTransform>().sizeDelta = pos;
-        startImg.gameObject.GetComponent<RectTransform>().sizeDelta = pos;
-        endImg.gameObject.GetComponent<RectTransform>().sizeDelta = pos;
+        Vector2 signSize = new Vector2(size, size) * 0.9f;
+        signImg.gameObject.GetComponent<RectTransform>().sizeDelta = signSize;
+        startImg.gameObject.GetComponent<RectTransform>().sizeDelta = signSize;
+        endImg.gameObject.GetComponent<RectTransform>().sizeDelta = signSize;
     }
 
     void UpdateStartPosInfo(BgGridCell cell)
@@ -569,8 +569,8 @@ public class BgGrid : MonoBehaviour
         {
             cell.IsSelected = false;
             touchCellList.RemoveAt(this.touchCellList.Count - 1);
-            BgGridCell cell2 = touchCellList[this.touchCellList.Count - 1];
-            UpdateSignPosInfo(cell2);
+            BgGridCell lastCell = touchCellList[this.touchCellList.Count - 1];
+            UpdateSignPosInfo(lastCell);
         }
     }
 
@@ -669,11 +669,11 @@ public class BgGrid : MonoBehaviour
         float touchX = touchPos.x;
         float touchY = touchPos.y;
 
-        float startY2 = curGridScreenStartPos.y;
-        float endY2 = startY2 - realSize;
-        if (startX <= touchX && touchX <= endX && endY2 <= touchY && touchY <= startY2)
+        float startY = curGridScreenStartPos.y;
+        float endY = startY - realSize;
+        if (startX <= touchX && touchX <= endX && endY <= touchY && touchY <= startY)
         {
-            Vector2 offsetPos = touchPos - new Vector2(startX, endY2);
+            Vector2 offsetPos = touchPos - new Vector2(startX, endY);
             // Clamped because a touch on the far right or bottom edge would otherwise give an
             // index one past the end.
             int col = Mathf.Min((int)(offsetPos.x / curcellSize), gridCellRow - 1);

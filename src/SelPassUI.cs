@@ -28,10 +28,10 @@ public class SelPassUI : MonoBehaviour, IUIManager
 
     private PassCell GetCell(int index)
     {
-        PassCell cellPrefab = GameObject.Instantiate(passCellPrefab);
-        cellPrefab.transform.SetParent(scrollRect.content.transform);
-        cellPrefab.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
-        return cellPrefab;
+        PassCell cell = GameObject.Instantiate(passCellPrefab);
+        cell.transform.SetParent(scrollRect.content.transform);
+        cell.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+        return cell;
     }
 
     /// <summary>
