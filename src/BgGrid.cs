@@ -169,9 +169,7 @@ public class BgGrid : MonoBehaviour
     /// </summary>
     public void TouchBgGridCell(int key)
     {
-        int row = 1;
-        int col = 1;
-        this.GetRowColByKey(out row, out col, key, this.gridCellRow);
+        this.GetRowColByKey(out int row, out int col, key, this.gridCellRow);
 
         HandleTouchByRowCol(row, col);
     }
@@ -496,10 +494,7 @@ public class BgGrid : MonoBehaviour
         int step = 0;
         foreach (ConfigInfo item in vList)
         {
-            int row_ = item.row;
-            int col_ = item.col;
-
-            BgGridCell cell = this.bgGridCellArr[row_, col_];
+            BgGridCell cell = this.bgGridCellArr[item.row, item.col];
             cell.Type = item.cellType;
             if (isShowStep)
             {
@@ -528,7 +523,6 @@ public class BgGrid : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector2 touchPos = new Vector2(0, 0);
         int touchCount = Input.touchCount;
         // Only a single finger lifting during play counts, and only while the background picker is
         // closed.
@@ -539,8 +533,7 @@ public class BgGrid : MonoBehaviour
                 Touch touch = Input.GetTouch(0);
                 if (touch.phase == TouchPhase.Ended)
                 {
-                    touchPos = touch.position;
-                    this.HandleTouch(touchPos);
+                    this.HandleTouch(touch.position);
                 }
 
             }
@@ -600,8 +593,6 @@ public class BgGrid : MonoBehaviour
 
     void HandleTouchByRowCol(int row, int col)
     {
-        int row_ = row;
-        int col_ = col;
         int size = touchCellList.Count;
         if (0 < size)
         {
@@ -656,8 +647,6 @@ public class BgGrid : MonoBehaviour
 
     void HandleTouch(Vector2 touchPos)
     {
-        int screenWidth = Screen.width;
-        int screenHeight = Screen.height;
         // Board side in pixels; the board is square.
         float realSize = this.gridCellRow * curcellSize;
 

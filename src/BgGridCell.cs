@@ -33,8 +33,7 @@ public class BgGridCell : MonoBehaviour
     /// </summary>
     void UpdateType(CellType type)
     {
-        var tmp = this.GetComponent<Image>();
-        tmp.color = GlobaleData.GetColorByCellType(type, this.IsSelected);
+        this.GetComponent<Image>().color = GlobaleData.GetColorByCellType(type, this.IsSelected);
 
     }
 
@@ -121,9 +120,7 @@ public class BgGridCell : MonoBehaviour
             return;
         }
 
-        var isSelected = this.IsSelected;
-
-        this.IsSelected = !isSelected;
+        this.IsSelected = !this.IsSelected;
 
     }
 

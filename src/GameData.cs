@@ -8,9 +8,7 @@ public static class GameData
     }
     public static int GetSoundState()
     {
-        var state = 1;
-        state = PlayerPrefs.GetInt(GetSoundKey(), 1);
-        return state;
+        return PlayerPrefs.GetInt(GetSoundKey(), 1);
     }
 
     public static string GetCurIconIdKey()
@@ -20,9 +18,7 @@ public static class GameData
 
     public static int GetCurIconId()
     {
-        int state = 0;
-        state = PlayerPrefs.GetInt(GetCurIconIdKey(), 0);
-        return state;
+        return PlayerPrefs.GetInt(GetCurIconIdKey(), 0);
     }
 
     public static void SetCurIconId(int iconid)
@@ -41,8 +37,7 @@ public static class GameData
     /// </summary>
     public static int GetBgCellIsUnLock(int iconId)
     {
-        int state = 0;
-        state = PlayerPrefs.GetInt(GetIconKey(iconId), 0);
+        int state = PlayerPrefs.GetInt(GetIconKey(iconId), 0);
         // 第一个默认解锁
         if (iconId == 0)
         {
@@ -82,9 +77,7 @@ public static class GameData
     public static int GetSavePassId(GameMode mode)
     {
         // Default 1 means only the first level is open on a fresh install.
-        int passId = 1;
-        passId = PlayerPrefs.GetInt(GetDataKey(mode), 1);
-        return passId;
+        return PlayerPrefs.GetInt(GetDataKey(mode), 1);
     }
 
     public static bool CompletePoints(GameMode mode, int curPlayPassId)

@@ -145,7 +145,6 @@ public static class GlobaleData
             path = string.Format("bg/default");
         }
         // Resources.Load returns null if no sprite exists at the path.
-        Sprite spr = Resources.Load(path, typeof(Sprite)) as Sprite;
-        return spr;
+        return Resources.Load(path, typeof(Sprite)) as Sprite;
     }
 }

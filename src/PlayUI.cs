@@ -90,8 +90,7 @@ public class PlayUI : MonoBehaviour, IUIManager
         }
         else
         {
-            Sprite spr = Resources.Load<Sprite>("newui/sound");
-            soundbtn.image.sprite = spr;
+            soundbtn.image.sprite = Resources.Load<Sprite>("newui/sound");
             MusicManager.Instance.IsPlaySound = false;
         }
     }
@@ -138,7 +137,6 @@ public class PlayUI : MonoBehaviour, IUIManager
 
     public void GetAnswerList(int passid)
     {
-        int passId = Game.Instance.PassId;
         ResetPlay(passid, true);
     }
 
