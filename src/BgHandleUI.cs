@@ -14,12 +14,11 @@ public class BgHandleUI : MonoBehaviour, IUIManager
 
     int curClickIconId = 0;
 
-    BgSelcell[] bgIconArr = new BgSelcell[12];
+    BgSelcell[] bgIconArr = new BgSelcell[GlobaleData.BgIconSize];
 
     public void Init()
     {
-        // Must match the array size and the icon ids that GlobaleData serves.
-        for (var i = 0; i < 12; i++)
+        for (var i = 0; i < GlobaleData.BgIconSize; i++)
         {
             var cell = Instantiate(this.iconPrefab, bgCellRoot.transform);
             this.bgIconArr[i] = cell;
@@ -34,7 +33,7 @@ public class BgHandleUI : MonoBehaviour, IUIManager
 
         var curIconId = GameData.GetCurIconId();
 
-        for (var i = 0; i < 12; i++)
+        for (var i = 0; i < GlobaleData.BgIconSize; i++)
         {
             var cell = this.bgIconArr[i];
 
