@@ -106,8 +106,6 @@ public class BgGrid : MonoBehaviour
         float topHeight = 400 * scaleRate;
         float bottomHeight = 250 * scaleRate;
 
-        GameMode mode = Game.Instance.GameMode;
-
         // Levels below 100 use an 8x8 board, 100 and above use 10x10.
         gridCellRow = 8;
         gridCellCol = 8;
@@ -133,10 +131,7 @@ public class BgGrid : MonoBehaviour
         // cells are 127.5 on 8x8.
         gridTotalSize = Mathf.Min(gridTotalSize, h - (topHeight + bottomHeight));
 
-        float gridCellTotalSize = gridTotalSize;
-        float areaGridSize = gridTotalSize;
-
-        float cellSize = (gridCellTotalSize / row);
+        float cellSize = (gridTotalSize / row);
 
         float rowSize = cellSize * row;
         float colSize = cellSize * col;
