@@ -242,7 +242,7 @@ public class BgGrid : MonoBehaviour
     /// Clears path data and destroys all cells; GenerateGridInfo must run next to rebuild the array
     /// before any cell is read.
     /// </summary>
-    public void Reseat()
+    public void ResetGrid()
     {
         dataKeySet.Clear();
 
@@ -289,7 +289,7 @@ public class BgGrid : MonoBehaviour
     {
         // Order matters: the old board is destroyed, sizes for this level are computed, then the
         // new path is placed on the new cells.
-        this.Reseat();
+        this.ResetGrid();
         this.GenerateGridInfo(passId);
         this.RandomPassInfo(passId, isShowStep);
 
